@@ -29,8 +29,8 @@ public static class Scenes
 		cube_FamilyManager_Rev3 cubes = manager.AddComponent<cube_FamilyManager_Rev3>();
 		GameObject holder = new GameObject("holderOfEmpties");
 		holder.AddComponent<emptyHolder>();
-		GameObject tile = Drawn("restlessCube_prefab", "tile");
-		Drawn("breakObject", "breakObject").transform.position = new Vector3(0, -10, 0);
+		GameObject tile = Drawn("restlessCube_prefab", new Material(Shader.Find("Diffuse")) { name = "tile", color = new Color(0.1f, 0.8f, 0, 1) });
+		Drawn("breakObject", Blank("breakObject")).transform.position = new Vector3(0, -10, 0);
 		GameObject camera = new GameObject("Main Camera");
 		camera.AddComponent<Camera>();
 		camera.transform.position = new Vector3(0, 0, -10);
@@ -66,9 +66,10 @@ public static class Scenes
 		rotateRingGeo rings = manager.AddComponent<rotateRingGeo>();
 		rings.valueOffset = 0.05f;
 		rings.animSpeed = 0.1f;
+		Material shared = Blank("chevron");
 		for (int i = 0; i < rings.chevrons.Length; i++)
 		{
-			GameObject chevron = Drawn("chevron" + i, "chevron");
+			GameObject chevron = Drawn("chevron" + i, shared);
 			chevron.AddComponent<shaderTweak>();
 			chevron.transform.parent = manager.transform;
 			rings.chevrons[i] = chevron.transform;
@@ -90,8 +91,8 @@ public static class Scenes
 
 	static void Pulse()
 	{
-		Drawn("pulse", "pulse").AddComponent<electricPulse_informer>();
-		Drawn("texRotate", "texRotate").AddComponent<texRotate_Matrix>();
+		Drawn("pulse", Blank("pulse")).AddComponent<electricPulse_informer>();
+		Drawn("texRotate", Blank("texRotate")).AddComponent<texRotate_Matrix>();
 	}
 
 	static void Road()
@@ -128,7 +129,7 @@ public static class Scenes
 		Piece<straight_00>(new GameObject("straight_00"), 0, world.transform, pieces).parent = world.transform;
 
 		GameObject marker = Player.Prefab("marker");
-		marker.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse")) { name = "marker" };
+		marker.AddComponent<Renderer>().material = Blank("marker");
 		GameObject builderA = new GameObject("builderA");
 		builderA.transform.position = new Vector3(5, 0, 0);
 		builderA.transform.Rotate(0, 45, 0);
@@ -168,11 +169,17 @@ public static class Scenes
 		return spot.transform;
 	}
 
-	static GameObject Drawn(string name, string material)
+	static GameObject Drawn(string name, Material material)
 	{
 		GameObject drawn = new GameObject(name);
-		drawn.AddComponent<Renderer>().material = new Material(Shader.Find("Diffuse")) { name = material, color = new Color(1, 1, 1, 1) };
+		drawn.AddComponent<Renderer>().material = material;
 		return drawn;
+	}
+
+	/// <summary>A white material: the scene's art is a blank placeholder.</summary>
+	static Material Blank(string name)
+	{
+		return new Material(Shader.Find("Diffuse")) { name = name, color = new Color(1, 1, 1, 1) };
 	}
 
 	static Material Shape(string name)

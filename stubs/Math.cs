@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine maths (Vector2, Vector3, Quaternion, Matrix4x4, Color, Mathf, Random),
 // written from what src/ calls; System.Numerics does the vector and rotation work.
 using System;
+using System.Globalization;
 using Numerics = System.Numerics;
 
 namespace UnityEngine
@@ -126,7 +127,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
+			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 		}
 	}
 
