@@ -61,11 +61,11 @@ public class electricPulse_informer : MonoBehaviour
 		float green = color.g * 255;
 		float blue = color.b * 255;
 		string redHigh = GetHex((int)Mathf.Floor(red / 16));
-		string redLow = GetHex((int)Mathf.Round(red % 16));
+		string redLow = GetHex((int)Mathf.Floor(red % 16));
 		string greenHigh = GetHex((int)Mathf.Floor(green / 16));
-		string greenLow = GetHex((int)Mathf.Round(green % 16));
+		string greenLow = GetHex((int)Mathf.Floor(green % 16));
 		string blueHigh = GetHex((int)Mathf.Floor(blue / 16));
-		string blueLow = GetHex((int)Mathf.Round(blue % 16));
+		string blueLow = GetHex((int)Mathf.Floor(blue % 16));
 		return redHigh + redLow + greenHigh + greenLow + blueHigh + blueLow;
 	}
 

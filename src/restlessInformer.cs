@@ -109,13 +109,13 @@ public class restlessInformer :  MonoBehaviour
 		float cb=color.b*255;
 		
 		string r1 = GetHex((int)Mathf.Floor(cr/16));
-		string r2 = GetHex((int)Mathf.Round(cr%16));
+		string r2 = GetHex((int)Mathf.Floor(cr%16));
 		
 		string g1 = GetHex((int)Mathf.Floor(cg/16));
-		string g2 = GetHex((int)Mathf.Round(cg%16));
+		string g2 = GetHex((int)Mathf.Floor(cg%16));
 		
 		string b1 = GetHex((int)Mathf.Floor(cb/16));
-		string b2 = GetHex((int)Mathf.Round(cb%16));
+		string b2 = GetHex((int)Mathf.Floor(cb%16));
 		
 		return r1+r2+g1+g2+b1+b2;
 	}

@@ -271,12 +271,6 @@ namespace UnityEngine
 			return (float)Math.Floor(f);
 		}
 
-		/// <summary>Halves go to the even number.</summary>
-		public static float Round(float f)
-		{
-			return (float)Math.Round(f);
-		}
-
 		/// <summary>Eases from from to to as t runs 0..1 (3t^2 - 2t^3); t is clamped.</summary>
 		public static float SmoothStep(float from, float to, float t)
 		{
