@@ -24,7 +24,7 @@ public class texRotate_Matrix : MonoBehaviour
 		Matrix4x4 T1 = Matrix4x4.TRS(-pivot, Quaternion.identity, Vector3.one);
 		Matrix4x4 R = Matrix4x4.TRS(Vector3.zero, angle, Vector3.one);
 		Matrix4x4 T2 = Matrix4x4.TRS(pivot, Quaternion.identity, Vector3.one);
-		this.renderer.material.SetMatrix("_matrixYO1", R);
+		this.renderer.material.SetMatrix("_matrixYO1", T2 * R * T1);
 	}
 
 	public virtual void Main()

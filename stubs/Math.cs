@@ -205,6 +205,14 @@ namespace UnityEngine
 			return result;
 		}
 
+		/// <summary>As in Unity, a * b applies b first (the stored matrices are transposed).</summary>
+		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+		{
+			Matrix4x4 result = new Matrix4x4();
+			result.m = b.m * a.m;
+			return result;
+		}
+
 		public override string ToString()
 		{
 			return m.ToString();

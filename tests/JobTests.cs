@@ -208,12 +208,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void TextureTurnsAboutZWithTime()
+	public void TextureTurnsAboutItsCentreWithTime()
 	{
 		Scenes.Build("pulse");
 		Player.Play(50);
 		Material material = GameObject.Find("texRotate").GetComponent<Renderer>().sharedMaterial;
-		Assert.Equal(Matrix4x4.TRS(Vector3.zero, Quaternion.Euler(0, 0, Time.time * 5), Vector3.one), material.GetMatrix("_matrixYO1"));
+		Vector2 centre = new Vector2(0.5f, 0.5f);
+		Matrix4x4 turn = Matrix4x4.TRS(Vector3.zero, Quaternion.Euler(0, 0, Time.time * 5), Vector3.one);
+		Assert.Equal(Matrix4x4.TRS(centre, Quaternion.identity, Vector3.one) * turn * Matrix4x4.TRS(-centre, Quaternion.identity, Vector3.one), material.GetMatrix("_matrixYO1"));
 	}
 
 	[Fact]
