@@ -41,10 +41,6 @@ public class cube_FamilyManager_Rev3 :  MonoBehaviour
 	/// </summary>
 	public List<Transform> ShuffleThis (List<Transform> data)
 	{
-		float starttime;
-		float endTime;
-		starttime = Time.deltaTime;
-
 		int count = data.Count;
 		for (int last = 0; last < count; last++) {
 			int rnd = UnityEngine.Random.Range(last, count);
@@ -52,7 +48,6 @@ public class cube_FamilyManager_Rev3 :  MonoBehaviour
 			data[last] = data[rnd];
 			data[rnd] = temp;
 		}
-		endTime = Time.deltaTime;
 
 		return data;
 	}
@@ -139,10 +134,9 @@ public class cube_FamilyManager_Rev3 :  MonoBehaviour
 	public ArrayList PickEmptySpot(List<Vector3> moversData)
 	{
 		ArrayList returnArray = new ArrayList() ;
-		ArrayList checkoutStatus = new ArrayList() ;
 		Vector3 returnVect;
 		returnVect = holderOfEmpties.GetComponent<emptyHolder>().empties_CheckedOut[UnityEngine.Random.Range(  0 ,  holderOfEmpties.GetComponent<emptyHolder>().empties_CheckedOut.Count  )];
-		checkoutStatus = CheckOutEmpty(returnVect);
+		ArrayList checkoutStatus = CheckOutEmpty(returnVect);
 		if ((bool)checkoutStatus[0] ){
 			returnArray.Add(returnVect);
 		} else {
@@ -204,9 +198,8 @@ public class cube_FamilyManager_Rev3 :  MonoBehaviour
 			returnTransform = GameObject.Find("breakObject").transform;
 		}else{
 			returnTransform = possibleCubeMatches[  UnityEngine.Random.Range(  0 ,  possibleCubeMatches.Count    )   ];	
-			ArrayList checkoutStatus = new ArrayList() ;
 			// Marks the tile busy so later picks skip it until CheckInMover releases it.
-			checkoutStatus = CheckOutMover(returnTransform);
+			CheckOutMover(returnTransform);
 		}
 		
 		
@@ -224,10 +217,9 @@ public class cube_FamilyManager_Rev3 :  MonoBehaviour
 		float randToAdd = UnityEngine.Random.Range(cubeSpeedRandomAmt*-1, cubeSpeedRandomAmt ) ;
 		seconds = seconds+randToAdd;
 		
-		Transform tmpTransform = objToMove;
-		Renderer asd = (Renderer)objToMove.gameObject.GetComponentInChildren(typeof(Renderer));
+		Renderer tileRenderer = (Renderer)objToMove.gameObject.GetComponentInChildren(typeof(Renderer));
 		
-		Color tmpMaterialColor = asd.material.color;
+		Color tmpMaterialColor = tileRenderer.material.color;
 		// Each channel is drawn from start ± variance clamped to [0,1], then scaled. For example,
 		// green 0.847±0.5 gives [0.347,1], which times 1.5 becomes [0.52,1.5].
 		tmpMaterialColor[0] = UnityEngine.Random.Range(Mathf.Clamp(tileStartingColor[0]-tileColorVariance,0,1),Mathf.Clamp(tileStartingColor[0]+tileColorVariance,0,1))*cubeColorBrightnessMult;
@@ -239,14 +231,14 @@ public class cube_FamilyManager_Rev3 :  MonoBehaviour
 		// colour on the base colour.
 		while (i <= 1.0f) {
 			i += Time.deltaTime/seconds;
-			tmpTransform.localPosition = Vector3.Lerp(startpos,endpos,Mathf.SmoothStep(0,1,i));
-			asd.material.color = Color.Lerp(pulseColor,tmpMaterialColor,Mathf.SmoothStep(0,1,i));
+			objToMove.localPosition = Vector3.Lerp(startpos,endpos,Mathf.SmoothStep(0,1,i));
+			tileRenderer.material.color = Color.Lerp(pulseColor,tmpMaterialColor,Mathf.SmoothStep(0,1,i));
 			yield return null;
 		}
 		
 		// The tile is released and its old spot freed only after the slide finishes.
-		ArrayList checkinMoverResult  = CheckInMover(objToMove);		
-		ArrayList checkinEmptyResult = CheckInEmpty(startpos);		
+		CheckInMover(objToMove);		
+		CheckInEmpty(startpos);		
 		
 		yield return new WaitForSeconds(cubePause+UnityEngine.Random.Range(0, cubePause*cubePauseRandomAmt)  );
 		// Each finished slide starts the next, so each chain started in Start keeps exactly one
@@ -257,9 +249,9 @@ public class cube_FamilyManager_Rev3 :  MonoBehaviour
 	public void DoIt()
 	{
 		// Picking the gap removes it from the shared list before any tile is chosen to fill it.
-		ArrayList gg = PickEmptySpot(cubeChildrenInitPositionsFull);
-		Transform pickedCube = PickMoverCube((Vector3)gg[0]);
-		StartCoroutine(SmoothMove(pickedCube,pickedCube.localPosition, (Vector3)gg[0] ,cubeSpeed));
+		ArrayList emptySpot = PickEmptySpot(cubeChildrenInitPositionsFull);
+		Transform pickedCube = PickMoverCube((Vector3)emptySpot[0]);
+		StartCoroutine(SmoothMove(pickedCube,pickedCube.localPosition, (Vector3)emptySpot[0] ,cubeSpeed));
 	}
 
 		
@@ -327,8 +319,7 @@ public class cube_FamilyManager_Rev3 :  MonoBehaviour
 		
 		// cubeChildrenActive and cubeChildrenInitPositions start index-aligned. The loop below
 		// removes the same index from both to keep them aligned.
-		foreach(Transform obj in transform) {
-			Transform kid = obj ;
+		foreach(Transform kid in transform) {
 			cubeChildrenActive.Add(kid);
 			cubeChildrenFull.Add(kid);
 			cubeChildrenInitPositions.Add( new Vector3(kid.transform.localPosition[0],kid.transform.localPosition[1],kid.transform.localPosition[2]) );
