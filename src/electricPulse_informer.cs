@@ -90,7 +90,7 @@ public class electricPulse_informer : MonoBehaviour
 	{
 		pulseSpeed = float.Parse(inputString);
 		// An input of 0 gives -12, 0.5 gives 0, and 1 gives 12.
-		pulseSpeed = (pulseSpeed + -0.5f) * 24;
+		pulseSpeed = (pulseSpeed - 0.5f) * 24;
 		this.renderer.material.SetFloat("_HipSpeed", pulseSpeed);
 	}
 
@@ -98,7 +98,7 @@ public class electricPulse_informer : MonoBehaviour
 	{
 		mainSpeed = float.Parse(inputString);
 		// An input of 0 gives -8, 0.5 gives 0, and 1 gives 8.
-		mainSpeed = (mainSpeed + -0.5f) * 16;
+		mainSpeed = (mainSpeed - 0.5f) * 16;
 		this.renderer.material.SetFloat("_MainSpeed", mainSpeed);
 	}
 

@@ -55,8 +55,7 @@ public class informerScript : MonoBehaviour
 	public string GetHex(int _decimal) {
 	
 		string _numbers = "0123456789ABCDEF";
-		string _hex = "" + _numbers[_decimal];
-		return _hex;
+		return "" + _numbers[_decimal];
 	
 	}
 
@@ -97,14 +96,14 @@ public class informerScript : MonoBehaviour
 		float g_float = color.g * 255;
 		float b_float = color.b * 255;
 	
-		string r = GetHex((int)Mathf.Floor(r_float / 16));
-		string re = GetHex((int)Mathf.Floor(r_float % 16));	
-		string g = GetHex((int)Mathf.Floor(g_float / 16));
-		string gr = GetHex((int)Mathf.Floor(g_float % 16));	
-		string b = GetHex((int)Mathf.Floor(b_float / 16));
-		string br = GetHex((int)Mathf.Floor(b_float % 16));
+		string redHigh = GetHex((int)Mathf.Floor(r_float / 16));
+		string redLow = GetHex((int)Mathf.Floor(r_float % 16));	
+		string greenHigh = GetHex((int)Mathf.Floor(g_float / 16));
+		string greenLow = GetHex((int)Mathf.Floor(g_float % 16));	
+		string blueHigh = GetHex((int)Mathf.Floor(b_float / 16));
+		string blueLow = GetHex((int)Mathf.Floor(b_float % 16));
 				
-		return ""+r+re+g+gr+b+br;
+		return ""+redHigh+redLow+greenHigh+greenLow+blueHigh+blueLow;
 	
 	}
 	

@@ -176,8 +176,7 @@ public class restlessInformer :  MonoBehaviour
 		bool re = true; //this helps me be more lazy by just having to swap the true here 
 		
 		//get all kids
-		foreach(Transform obj in holderParent.transform) {
-			Transform kid = obj ;
+		foreach(Transform kid in holderParent.transform) {
 
 			
 			// Only active tiles are restyled; hidden tiles keep their material.
