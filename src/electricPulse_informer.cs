@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -105,7 +104,7 @@ public class electricPulse_informer : MonoBehaviour
 	public virtual void updatePulseColor(string inputString)
 	{
 		// Drops the first three characters, so the six hex digits must start at index 3.
-		inputString = RuntimeServices.Mid(inputString, 3, inputString.Length);
+		inputString = inputString.Substring(3);
 		pulseColor = HexToRGB(inputString);
 		this.renderer.material.SetColor("_MainColor", pulseColor);
 	}
