@@ -31,9 +31,8 @@ public class asd2 : MonoBehaviour
 			
 			
 			doIt = 0;
-			Transform placeholderVariable;
 			// The copy takes this object's world position and rotation.
-			placeholderVariable = (Transform)Instantiate(nextPiece,myTrans.position,myTrans.rotation);
+			Instantiate(nextPiece,myTrans.position,myTrans.rotation);
 			
 		}
 	}
