@@ -8,7 +8,7 @@ public class rotateRingGeo : MonoBehaviour
 
 	public float animSpeed;
 
-	public Transform[] chevrons;
+	public Transform[] chevrons = new Transform[10];
 
 	private float tempValue;
 
@@ -23,10 +23,6 @@ public class rotateRingGeo : MonoBehaviour
 	private float yRot;
 
 	private float zRot;
-	public rotateRingGeo()
-	{
-		chevrons = new Transform[10];
-	}
 
 	public virtual void Awake()
 	{

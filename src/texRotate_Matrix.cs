@@ -4,17 +4,11 @@ using UnityEngine;
 [Serializable]
 public class texRotate_Matrix : MonoBehaviour
 {
-	public int rotateSpeed1;
+	public int rotateSpeed1 = 5;
 
-	public int rotateSpeed2;
+	public int rotateSpeed2 = -8;
 
-	private Vector2 pivot;
-	public texRotate_Matrix()
-	{
-		rotateSpeed1 = 5;
-		rotateSpeed2 = -8;
-		pivot = new Vector2(0.5f, 0.5f);
-	}
+	private Vector2 pivot = new Vector2(0.5f, 0.5f);
 
 	public virtual void Update()
 	{
